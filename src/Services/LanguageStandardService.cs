@@ -90,18 +90,18 @@ namespace mellevan.web.shared.resources.Services
 
             // Get all members of the enum type; each member carrying a LanguageResourceAttribute
             // supplies the resource name of the string used for display purposes.
-            MemberInfo[] classMembers = typeof(TEnum).GetMembers();
+            MemberInfo[] enumMembers = typeof(TEnum).GetMembers();
 
             // GetMembers also returns methods and the value__ field of the enum. The attribute
             // check below filters these out.
-            foreach (MemberInfo memberInfo in classMembers)
+            foreach (MemberInfo memberInfo in enumMembers)
                 {
-                object[] languageResourceAttributeAttributes = memberInfo.GetCustomAttributes(typeof(LanguageResourceAttribute), false);
+                object[] languageResourceAttributes = memberInfo.GetCustomAttributes(typeof(LanguageResourceAttribute), false);
 
-                if (languageResourceAttributeAttributes.Length > 0)
+                if (languageResourceAttributes.Length > 0)
                     {
                     // Only the first LanguageResourceAttribute on a member is used.
-                    string resourceName = (languageResourceAttributeAttributes[0] as LanguageResourceAttribute).ResourceName;
+                    string resourceName = (languageResourceAttributes[0] as LanguageResourceAttribute).ResourceName;
 
                     // Fetch the current value based on the culture information requested.
                     string resourceValue = await GetResourceByNameAsync(resourceName, cultureInfo);
@@ -203,12 +203,12 @@ namespace mellevan.web.shared.resources.Services
                 }
 
             // Web User language resources take priority as far as display value options are concerned
-            IList<LanguageResourceModel> defaultLanguageResources = AppendUniqueLanguageResources(webUserLanguageResourceModels, cultureInfoLanguageResourceModels);
+            IList<LanguageResourceModel> mergedLanguageResources = AppendUniqueLanguageResources(webUserLanguageResourceModels, cultureInfoLanguageResourceModels);
 
             // Culture language resoures, take priority via the display value options are concenred, which leaves the globally-known/standard English language values
-            defaultLanguageResources = AppendUniqueLanguageResources(defaultLanguageResources, defaultLanguageResourceModels);
+            mergedLanguageResources = AppendUniqueLanguageResources(mergedLanguageResources, defaultLanguageResourceModels);
 
-            return defaultLanguageResources;
+            return mergedLanguageResources;
             }
 
         /// <summary>
