@@ -203,10 +203,10 @@ namespace mellevan.web.shared.resources.Services
                 }
 
             // Web User language resources take priority as far as display value options are concerned
-            IList<LanguageResourceModel> mergedLanguageResources = AppendUniqueLanguageResources(webUserLanguageResourceModels, cultureInfoLanguageResourceModels);
+            IList<LanguageResourceModel> mergedLanguageResources = AppendLanguageResources(webUserLanguageResourceModels, cultureInfoLanguageResourceModels);
 
             // Culture language resoures, take priority via the display value options are concenred, which leaves the globally-known/standard English language values
-            mergedLanguageResources = AppendUniqueLanguageResources(mergedLanguageResources, defaultLanguageResourceModels);
+            mergedLanguageResources = AppendLanguageResources(mergedLanguageResources, defaultLanguageResourceModels);
 
             return mergedLanguageResources;
             }
@@ -215,7 +215,7 @@ namespace mellevan.web.shared.resources.Services
         /// Duplicates are not removed. Precedence comes only from keeping the primary entries ahead
         /// of the secondary ones.
         /// </summary>
-        private IList<LanguageResourceModel> AppendUniqueLanguageResources(IList<LanguageResourceModel> primaryLanguageResourceModels, IList<LanguageResourceModel> secondaryLanguageResourceModels)
+        private IList<LanguageResourceModel> AppendLanguageResources(IList<LanguageResourceModel> primaryLanguageResourceModels, IList<LanguageResourceModel> secondaryLanguageResourceModels)
             {
             return primaryLanguageResourceModels.Concat(secondaryLanguageResourceModels).ToList();
             }
