@@ -205,7 +205,7 @@ namespace mellevan.web.shared.resources.Services
             // Web User language resources take priority as far as display value options are concerned
             IList<LanguageResourceModel> mergedLanguageResources = AppendLanguageResources(webUserLanguageResourceModels, cultureInfoLanguageResourceModels);
 
-            // Culture language resoures, take priority via the display value options are concenred, which leaves the globally-known/standard English language values
+            // Culture language resources take priority next, as far as display value options are concerned, which leaves the globally-known/standard English language values
             mergedLanguageResources = AppendLanguageResources(mergedLanguageResources, defaultLanguageResourceModels);
 
             return mergedLanguageResources;
